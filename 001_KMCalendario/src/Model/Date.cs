@@ -1,0 +1,63 @@
+using System;
+using System.Collections.Generic;
+using KM_Calendario.Schedule.Model;
+
+namespace KM_Calendario.Model {
+    public class Date {
+        private DateTime day;
+        private List<Schedule.Model.Schedule> scheduleList;
+        private int weekOfMonth;
+        private bool isHoliday;
+
+        public DateTime Day {
+            set {
+                this.day = value;
+            }
+
+            get {
+                return this.day;
+            }
+        }
+
+        public List<Schedule.Model.Schedule> ScheduleList {
+            set {
+                this.scheduleList = value;
+            }
+
+            get {
+                return this.scheduleList;
+            }
+        }
+
+        public int WeekOfMonth {
+            set {
+                this.weekOfMonth = value;
+            }
+
+            get {
+                return this.weekOfMonth;
+            }
+        }
+
+        public bool IsHoliday {
+            get {
+                return this.isHoliday;
+            }
+
+            set {
+                this.isHoliday = value;
+            }
+        }
+
+        public Date(DateTime day, List<Schedule.Model.Schedule> schedule) {
+            this.day = day;
+            this.scheduleList = schedule;
+        }
+
+        public Date() { }
+
+        public DayOfWeek GetDayOfWeek() {
+            return this.day.DayOfWeek;
+        }
+    }
+}

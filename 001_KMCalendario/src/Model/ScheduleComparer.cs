@@ -1,0 +1,13 @@
+using System;
+using System.Collections.Generic;
+
+namespace KM_Calendario.Model
+{
+    public class ScheduleComparer : IComparer<Schedule>
+    {
+        public int Compare(Schedule scheduleA, Schedule schduleB)
+        {
+            return scheduleA.Date.CompareTo(schduleB.Date);
+        }
+    }
+}

@@ -1,0 +1,231 @@
+using System;
+using System.Xml;
+using System.Xml.XPath;
+
+using CylaTro.Exception;
+
+namespace CylaTro.Xml
+{
+    /// <summary>
+    /// Xmlパーサー
+    /// </summary>
+    public class XmlParser : IDisposable
+    {
+        private XmlDocument xmlDocument;
+        private string path;
+
+        /// <summary>
+        /// Xmlパーサ―を生成する
+        /// </summary>
+        /// <param name="path">Xmlファイルのパス</param>
+        public XmlParser(string path)
+        {
+            try
+            {
+                this.path = path;
+
+                xmlDocument = new XmlDocument();
+                xmlDocument.XmlResolver = null;
+                xmlDocument.Load(path);
+            }
+            catch (System.Exception e)
+            {
+                ExceptionInformation exception = new ExceptionInformation(ExceptionInformation.ERROR, "XmlParser_001", "Xmlドキュメントの読み込み失敗", e);
+                throw exception;
+            }
+        }
+
+        #region プロパティの取得
+        /// <summary>
+        /// xPathで指定されたノードのテキストを取得する
+        /// </summary>
+        /// <param name="xPath">取得したい要素を指すxPath</param>
+        /// <returns>要素の内容テキスト</returns>
+        public string GetNodeText(string xPath)
+        {
+            XPathNavigator navigator = this.GetXPathNavigator(xPath);
+            return navigator.InnerXml;
+        }
+
+        private XPathNavigator GetXPathNavigator(string xPath)
+        {
+            XPathNavigator navigator = xmlDocument.CreateNavigator();
+            return navigator.SelectSingleNode(xPath);
+        }
+
+        /// <summary>
+        /// xPathで指定された要素の属性を取得する
+        /// </summary>
+        /// <param name="xPath">要素を指し示すxPath</param>
+        /// <param name="attribute">属性の名前</param>
+        /// <returns>属性の値</returns>
+        public string GetNodeAttribute(string xPath, string attribute)
+        {
+            XPathNavigator navigator = this.GetXPathNavigator(xPath);
+            return navigator.GetAttribute(attribute, string.Empty);
+        }
+
+        /// <summary>
+        /// xPathで指定された要素の属性を取得する
+        /// </summary>
+        /// <param name="xPath">要素を指し示すxPath</param>
+        /// <param name="attribute">属性の名前</param>
+        /// <returns>属性の値</returns>
+        public int GetNodeAttributeInt(string xPath ,string attribute)
+        {
+            XPathNavigator navigator = this.GetXPathNavigator(xPath);
+            string attributeString = navigator.GetAttribute(attribute, string.Empty);
+            return int.Parse(attributeString);
+        }
+
+        /// <summary>
+        /// xPathで指定された要素の属性を取得する
+        /// </summary>
+        /// <param name="xPath">要素を指し示すxPath</param>
+        /// <param name="attribute">属性の名前</param>
+        /// <returns>属性の値</returns>
+        public bool GetNodeAttributeBool(string xPath, string attribute)
+        {
+            XPathNavigator navigator = this.GetXPathNavigator(xPath);
+            string attributeString = navigator.GetAttribute(attribute, string.Empty);
+            if (attributeString == "true")
+            {
+                return true;
+            }
+            else
+            {
+                return false;
+            }
+        }
+        #endregion
+
+        #region プロパティの設定
+        /// <summary>
+        /// xPathで指定された要素のテキストを設定する
+        /// </summary>
+        /// <param name="xPath">要素を指し示すxPath</param>
+        /// <param name="value">テキストに設定する値</param>
+        /// <returns></returns>
+        public void SetNodeText(string xPath, string value)
+        {
+            XPathNavigator navigator = this.GetXPathNavigator(xPath);
+            navigator.SetValue(value);
+        }
+
+        /// <summary>
+        /// xPathで指定された要素の属性を設定する
+        /// </summary>
+        /// <param name="xPath">要素を指し示すxPath</param>
+        /// <param name="attribute">属性の名前</param>
+        /// <param name="value">属性に設定する値</param>
+        /// <returns></returns>
+        public void SetNodeAttribute(string xPath, string attribute, string value)
+        {
+            XPathNavigator navigator = this.GetXPathNavigator(xPath);
+            navigator.MoveToAttribute(attribute, string.Empty);
+            navigator.SetValue(value);
+        }
+
+        /// <summary>
+        /// xPathで指定された要素の属性を設定する
+        /// </summary>
+        /// <param name="xPath">要素を指し示すxPath</param>
+        /// <param name="attribute">属性の名前</param>
+        /// <param name="value">属性に設定する値</param>
+        /// <returns></returns>
+        public void SetNodeAttribute(string xPath, bool apend,string[] attributes ,string[] values)
+        {
+            XPathNavigator navigator = this.GetXPathNavigator(xPath);
+            if (navigator != null)
+            {
+                for (int i = 0; i < attributes.Length; i++)
+                {
+                    navigator.MoveToAttribute(attributes[i], string.Empty);
+                    navigator.SetValue(values[i]);
+                }
+            }
+            else
+            {
+                if (apend)
+                {
+                    navigator = xmlDocument.CreateNavigator();
+
+                    for (int i = 0; i < attributes.Length; i++)
+                    {
+                        navigator.CreateAttribute(string.Empty, attributes[i], string.Empty,values[i]);
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// xPathで指定された要素の属性を設定する
+        /// </summary>
+        /// <param name="xPath">要素を指し示すxPath</param>
+        /// <param name="attribute">属性の名前</param>
+        /// <param name="value">属性に設定する値</param>
+        /// <returns></returns>
+        public void SetNodeAttributeInt(string xPath, string attribute, int value)
+        {
+            XPathNavigator navigator = this.GetXPathNavigator(xPath);
+            navigator.MoveToAttribute(attribute, string.Empty);
+            navigator.SetValue(value.ToString());
+        }
+
+        /// <summary>
+        /// xPathで指定された要素の属性を設定する
+        /// </summary>
+        /// <param name="xPath">要素を指し示すxPath</param>
+        /// <param name="attribute">属性の名前</param>
+        /// <param name="value">属性に設定する値</param>
+        /// <returns></returns>
+        public void SetNodeAttributeBool(string xPath, string attribute, bool value)
+        {
+            XPathNavigator navigator = this.GetXPathNavigator(xPath);
+            navigator.MoveToAttribute(attribute, string.Empty);
+            if (value)
+            {
+                navigator.SetValue("true");
+            }
+            else
+            {
+                navigator.SetValue("false");
+            }
+        }
+        #endregion
+
+        #region ノードの削除
+        /// <summary>
+        /// 指定された要素を削除する
+        /// </summary>
+        /// <param name="xPath">要素を指し示すAPath</param>
+        /// <returns></returns>
+        public void RemoveNode(string xPath)
+        {
+            XPathNavigator navigator = this.GetXPathNavigator(xPath);
+            navigator.DeleteSelf();
+        }
+        #endregion
+
+        #region ノードの追加
+        public int AddChild(string xPath, string newNodeName, string[] attributes, string[] values)
+        {
+            return 0;
+        }
+        #endregion
+
+        /// <summary>
+        /// 行った変更命令をXmlファイルに反映する
+        /// </summary>
+        public void Save()
+        {
+            xmlDocument.Save(path);
+        }
+
+        public void Dispose()
+        {
+            xmlDocument = null;
+            path = null;
+        }
+    }
+}
