@@ -5,7 +5,7 @@ using KM_Calendario.Schedule.Model;
 namespace KM_Calendario.Model {
     public class Date {
         private DateTime day;
-        private List<Schedule.Model.Schedule> scheduleList;
+        private List<KM_Calendario.Schedule.Model.Schedule> scheduleList;
         private int weekOfMonth;
         private bool isHoliday;
 
@@ -19,7 +19,7 @@ namespace KM_Calendario.Model {
             }
         }
 
-        public List<Schedule.Model.Schedule> ScheduleList {
+        public List<KM_Calendario.Schedule.Model.Schedule> ScheduleList {
             set {
                 this.scheduleList = value;
             }
@@ -49,7 +49,7 @@ namespace KM_Calendario.Model {
             }
         }
 
-        public Date(DateTime day, List<Schedule.Model.Schedule> schedule) {
+        public Date(DateTime day, List<KM_Calendario.Schedule.Model.Schedule> schedule) {
             this.day = day;
             this.scheduleList = schedule;
         }

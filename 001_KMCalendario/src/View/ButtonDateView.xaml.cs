@@ -3,7 +3,6 @@ using System.Windows.Controls;
 using System.Windows.Input;
 using Xceed.Wpf.Toolkit;
 using KM_Calendario.Model;
-using CylaTro.Constant;
 using KM_Calendario.ViewModel;
 using KM_Calendario.Schedule.View;
 using KM_Calendario.Schedule.Model;

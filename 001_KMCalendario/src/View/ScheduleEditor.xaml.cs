@@ -40,7 +40,7 @@ namespace KM_Calendario.View
                 String[] token = text.Split('\n');
                 for (int i = 0; i < token.Length; i++)
                 {
-                    Schedule schedule = new Schedule(date, token[i]);
+                    Model.Schedule schedule = new Model.Schedule(date, token[i]);
                     scheduleWriter.AddSchedule(schedule);
                 }
                 scheduleWriter.Write();
