@@ -49,7 +49,7 @@ namespace CylaTro.Exception
                 if (exceptionInformation.IsExitBaseClass)
                 {
                     sb.Append(Separator);
-                    sb.Append(exceptionInformation.StackTrace);
+                    sb.Append(exceptionInformation.GetBaseException().StackTrace);
                 }
 
                 sw.WriteLine(sb.ToString());

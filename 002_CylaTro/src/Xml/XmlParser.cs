@@ -208,8 +208,26 @@ namespace CylaTro.Xml
         #endregion
 
         #region ノードの追加
+        /// <summary>
+        /// xPathで指定された要素に子要素を追加する
+        /// </summary>
+        /// <param name="xPath">親要素を指し示すxPath</param>
+        /// <param name="newNodeName">追加する要素のタグ名</param>
+        /// <param name="attributes">属性の名前</param>
+        /// <param name="values">属性に設定する値</param>
+        /// <returns>0</returns>
         public int AddChild(string xPath, string newNodeName, string[] attributes, string[] values)
         {
+            XPathNavigator navigator = this.GetXPathNavigator(xPath);
+            using (XmlWriter writer = navigator.AppendChild())
+            {
+                writer.WriteStartElement(newNodeName);
+                for (int i = 0; i < attributes.Length; i++)
+                {
+                    writer.WriteAttributeString(attributes[i], values[i]);
+                }
+                writer.WriteEndElement();
+            }
             return 0;
         }
         #endregion
