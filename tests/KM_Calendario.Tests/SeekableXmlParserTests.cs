@@ -48,6 +48,20 @@ namespace KM_Calendario.Tests
         }
 
         [Fact]
+        public void SettingAMissingAttributeAddsIt()
+        {
+            string label;
+            int id;
+            Assert.True(parser.SetNodeAttributeString("/root/item", "label", "seven"));
+            Assert.True(parser.SetNodeAttributeInt("/root/item", "id", 7));
+
+            Assert.True(parser.GetNodeAttributeString("/root/item", "label", out label));
+            Assert.Equal("seven", label);
+            Assert.True(parser.GetNodeAttributeInt("/root/item", "id", out id));
+            Assert.Equal(7, id);
+        }
+
+        [Fact]
         public void AppendsAChildAndRemovesIt()
         {
             int value;

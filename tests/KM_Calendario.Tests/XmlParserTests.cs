@@ -54,6 +54,33 @@ namespace KM_Calendario.Tests
         }
 
         [Fact]
+        public void SettingAttributesTheElementLacksAddsThemAndKeepsItsText()
+        {
+            XmlParser parser = new XmlParser(path);
+            parser.SetNodeAttribute("/root/item", "colour", "red");
+            parser.SetNodeAttributeInt("/root/item", "size", 2);
+            parser.SetNodeAttributeBool("/root/item", "hidden", true);
+
+            Assert.Equal("red", parser.GetNodeAttribute("/root/item", "colour"));
+            Assert.Equal(2, parser.GetNodeAttributeInt("/root/item", "size"));
+            Assert.True(parser.GetNodeAttributeBool("/root/item", "hidden"));
+            Assert.Equal("text", parser.GetNodeText("/root/item"));
+        }
+
+        [Fact]
+        public void ArrayOverloadSetsEachAttributeAndAppendsAMissingNode()
+        {
+            XmlParser parser = new XmlParser(path);
+            parser.SetNodeAttribute("/root/item", false, new[] { "name", "count" }, new[] { "b", "5" });
+            parser.SetNodeAttribute("/root/added", true, new[] { "id", "label" }, new[] { "1", "one" });
+
+            Assert.Equal("b", parser.GetNodeAttribute("/root/item", "name"));
+            Assert.Equal(5, parser.GetNodeAttributeInt("/root/item", "count"));
+            Assert.Equal(1, parser.GetNodeAttributeInt("/root/added", "id"));
+            Assert.Equal("one", parser.GetNodeAttribute("/root/added", "label"));
+        }
+
+        [Fact]
         public void FileThatDoesNotLoadRaisesXmlParser001()
         {
             ExceptionInformation exception = Assert.Throws<ExceptionInformation>(() => new XmlParser(Path.Combine(folder, "missing.xml")));

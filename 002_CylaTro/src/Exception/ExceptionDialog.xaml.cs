@@ -22,8 +22,6 @@ namespace CylaTro.Exception
         /// </summary>
         private void InitializeDialog(ExceptionInformation exceptionInformation)
         {
-            Title = Title + "    " + exceptionInformation.MessageCode;
-
             switch (exceptionInformation.ErrorLevel)
             {
                 case ExceptionInformation.INFORMATION:
@@ -48,6 +46,7 @@ namespace CylaTro.Exception
                     imageWorning.Visibility = System.Windows.Visibility.Hidden;
                     break;
             }
+            Title = Title + "    " + exceptionInformation.MessageCode;
 
             StringBuilder message = new StringBuilder();
             message.Append(exceptionInformation.MessageCode);

@@ -279,7 +279,7 @@ namespace CylaTro.Xml
                 hr = GetXPathNavigator(xPath, out navigator);
                 if (hr)
                 {
-                    navigator.MoveToAttribute(attribute, string.Empty);
+                    XmlParser.MoveToAttribute(navigator, attribute);
                     navigator.SetValue(value);
                     return true;
                 }
@@ -314,7 +314,7 @@ namespace CylaTro.Xml
                 hr = GetXPathNavigator(xPath, out navigator);
                 if (hr)
                 {
-                    navigator.MoveToAttribute(attribute, string.Empty);
+                    XmlParser.MoveToAttribute(navigator, attribute);
                     navigator.SetValue(value.ToString());
                     return true;
                 }

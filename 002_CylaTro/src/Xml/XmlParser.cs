@@ -44,7 +44,7 @@ namespace CylaTro.Xml
         public string GetNodeText(string xPath)
         {
             XPathNavigator navigator = this.GetXPathNavigator(xPath);
-            return navigator.InnerXml;
+            return navigator.Value;
         }
 
         private XPathNavigator GetXPathNavigator(string xPath)
@@ -122,7 +122,7 @@ namespace CylaTro.Xml
         public void SetNodeAttribute(string xPath, string attribute, string value)
         {
             XPathNavigator navigator = this.GetXPathNavigator(xPath);
-            navigator.MoveToAttribute(attribute, string.Empty);
+            MoveToAttribute(navigator, attribute);
             navigator.SetValue(value);
         }
 
@@ -140,15 +140,18 @@ namespace CylaTro.Xml
             {
                 for (int i = 0; i < attributes.Length; i++)
                 {
-                    navigator.MoveToAttribute(attributes[i], string.Empty);
+                    MoveToAttribute(navigator, attributes[i]);
                     navigator.SetValue(values[i]);
+                    navigator.MoveToParent();
                 }
             }
             else
             {
                 if (apend)
                 {
-                    navigator = xmlDocument.CreateNavigator();
+                    int index = xPath.LastIndexOf('/');
+                    this.GetXPathNavigator(xPath.Substring(0, index)).AppendChildElement(string.Empty, xPath.Substring(index + 1), string.Empty, null);
+                    navigator = this.GetXPathNavigator(xPath);
 
                     for (int i = 0; i < attributes.Length; i++)
                     {
@@ -168,7 +171,7 @@ namespace CylaTro.Xml
         public void SetNodeAttributeInt(string xPath, string attribute, int value)
         {
             XPathNavigator navigator = this.GetXPathNavigator(xPath);
-            navigator.MoveToAttribute(attribute, string.Empty);
+            MoveToAttribute(navigator, attribute);
             navigator.SetValue(value.ToString());
         }
 
@@ -182,7 +185,7 @@ namespace CylaTro.Xml
         public void SetNodeAttributeBool(string xPath, string attribute, bool value)
         {
             XPathNavigator navigator = this.GetXPathNavigator(xPath);
-            navigator.MoveToAttribute(attribute, string.Empty);
+            MoveToAttribute(navigator, attribute);
             if (value)
             {
                 navigator.SetValue("true");
@@ -190,6 +193,20 @@ namespace CylaTro.Xml
             else
             {
                 navigator.SetValue("false");
+            }
+        }
+
+        /// <summary>
+        /// ナビゲータを要素の属性に移動する。要素がその属性を持たなければ作成する
+        /// </summary>
+        /// <param name="navigator">要素を指すナビゲータ</param>
+        /// <param name="attribute">属性の名前</param>
+        internal static void MoveToAttribute(XPathNavigator navigator, string attribute)
+        {
+            if (!navigator.MoveToAttribute(attribute, string.Empty))
+            {
+                navigator.CreateAttribute(string.Empty, attribute, string.Empty, string.Empty);
+                navigator.MoveToAttribute(attribute, string.Empty);
             }
         }
         #endregion
