@@ -45,16 +45,21 @@ namespace KM_Calendario {
         }
 
         private void InitializetCalendar(object sender, EventArgs e) {
+            //the timer's tick rebuilds the months that are shown.
+            DateTime month = (sender == this.timer) ? ((MonthViewModel)this.ThisMonthView.DataContext).YearMonth : DateTime.Today;
             MonthViewModel thisMonthViewModel = new MonthViewModel();
-            thisMonthViewModel.YearMonth = DateTime.Today;
+            thisMonthViewModel.YearMonth = month;
             this.ThisMonthView.DataContext = thisMonthViewModel;
 
             MonthViewModel nextMonthViewModel = new MonthViewModel();
-            nextMonthViewModel.YearMonth = DateTime.Today.AddMonths(1);
+            nextMonthViewModel.YearMonth = month.AddMonths(1);
             this.NextMonthView.DataContext = nextMonthViewModel;
         }
 
         private void SetTimer() {
+            if (this.timer != null) {
+                this.timer.Stop();
+            }
             this.timer = new System.Windows.Threading.DispatcherTimer(System.Windows.Threading.DispatcherPriority.Normal);
             this.timer.Interval = new TimeSpan(0, 1, 0);
             this.timer.Tick += new EventHandler(this.InitializetCalendar);

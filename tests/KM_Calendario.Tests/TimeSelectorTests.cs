@@ -10,6 +10,7 @@ namespace KM_Calendario.Tests
         {
             Schedule.Model.Schedule row = new Schedule.Model.Schedule(new DateTime(2023, 1, 10, 23, 59, 0), false, "title", "text", false, false);
             Assert.False(row.IsUpdate);
+            Assert.Equal("23:59", row.DateText);
 
             row.HourUpCommand.Execute(null);
             Assert.Equal("00", row.HourText);

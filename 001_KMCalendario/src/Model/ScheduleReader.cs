@@ -23,10 +23,19 @@ namespace KM_Calendario.Model
                     String str = sr.ReadLine();
                     while (str != null)
                     {
-                        String[] token = str.Split(';');
-                        DateTime date = DateTime.Parse(token[0]);
-                        Schedule schedule = new Schedule(date, token[1]);
-                        scheduleList.Add(schedule);
+                        try
+                        {
+                            // 予定の文に';'があっても切らない
+                            String[] token = str.Split(new char[] { ';' }, 2);
+                            DateTime date = DateTime.Parse(token[0]);
+                            Schedule schedule = new Schedule(date, token[1]);
+                            scheduleList.Add(schedule);
+                        }
+                        catch (Exception exception)
+                        {
+                            // 読めない行を飛ばして、残りの予定を読み続ける
+                            Console.Out.WriteLine(exception.Message);
+                        }
                         str = sr.ReadLine();
                     }
                 }

@@ -1,6 +1,6 @@
 /*
  * View model for a month page. Setting YearMonth has DateViewCreater build the day controls for
- * that month and raises DateViewList so that the container reloads them. LabelContent shows the
+ * that month and raises DateViewList and LabelContent so that the container reloads them. LabelContent shows the
  * month as a four-digit year, a slash and a two-digit month. ForeColor is read-only and comes from
  * the FOREGROUND_OTHER setting.
  */
@@ -44,6 +44,8 @@ namespace KM_Calendario.ViewModel
 
                 //リストの変更を通知
                 RaisePropertyChanged("DateViewList");
+                //ラベルの変更を通知
+                RaisePropertyChanged("LabelContent");
             }
         }
 

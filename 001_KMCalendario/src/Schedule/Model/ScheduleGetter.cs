@@ -37,17 +37,27 @@ namespace KM_Calendario.Schedule.Model
                     string readValue = streamReader.ReadLine();
                     while (readValue != null)
                     {
-                        // 内容を切り出す
-                        string[] values = readValue.Split(new string[] { ";" }, StringSplitOptions.None);
-                        // datetime.parse
-                        DateTime date = DateTime.Parse(values[0]);
-                        bool todo = (values[1] == "true") ? true : false;
-                        string title = values[2];
-                        string scheduleText = values[3];
-                        bool showAlarm = (values[4] == "true") ? true : false;
-                        bool sendEMail = (values[5] == "true") ? true : false;
-                        Schedule schedule = new Schedule(date, todo, title, scheduleText, showAlarm, sendEMail);
-                        scheduleList.Add(schedule);
+                        try
+                        {
+                            // 内容を切り出す
+                            string[] values = readValue.Split(new string[] { ";" }, StringSplitOptions.None);
+                            // datetime.parse
+                            DateTime date = DateTime.Parse(values[0]);
+                            bool todo = (values[1] == "true") ? true : false;
+                            string title = Unescape(values[2]);
+                            string scheduleText = Unescape(values[3]);
+                            bool showAlarm = (values[4] == "true") ? true : false;
+                            bool sendEMail = (values[5] == "true") ? true : false;
+                            Schedule schedule = new Schedule(date, todo, title, scheduleText, showAlarm, sendEMail);
+                            scheduleList.Add(schedule);
+                        }
+                        catch (Exception e)
+                        {
+                            // 読めない行を知らせて、残りの予定を読み続ける
+                            CylaTro.Exception.ExceptionInformation ex
+                                = new CylaTro.Exception.ExceptionInformation(5, "ScheduleGetter_002", e.Message);
+                            new CylaTro.Exception.ExceptionDialog(ex).ShowDialog();
+                        }
                         readValue = streamReader.ReadLine();
                     }
                 }
@@ -60,6 +70,14 @@ namespace KM_Calendario.Schedule.Model
                     = new CylaTro.Exception.ExceptionDialog(ex);
                 dialog.ShowDialog();
             }
+        }
+
+        /// <summary>
+        /// ScheduleWriterが置き換えた区切り文字と改行を戻す
+        /// </summary>
+        private static string Unescape(string value)
+        {
+            return value.Replace("%3B", ";").Replace("%0D", "\r").Replace("%0A", "\n").Replace("%25", "%");
         }
 
         internal List<Schedule> GetScheduleList(DateTime dateTime)

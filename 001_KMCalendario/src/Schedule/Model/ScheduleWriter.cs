@@ -38,9 +38,9 @@ namespace KM_Calendario.Schedule.Model
                         if (schedule.ToDo) sb.Append("true");
                         else sb.Append("false");
                         sb.Append(";");
-                        sb.Append(schedule.Title);
+                        sb.Append(Escape(schedule.Title));
                         sb.Append(";");
-                        sb.Append(schedule.ScheduleText);
+                        sb.Append(Escape(schedule.ScheduleText));
                         sb.Append(";");
                         if (schedule.ShowAlarm) sb.Append("true");
                         else sb.Append("false");
@@ -58,7 +58,18 @@ namespace KM_Calendario.Schedule.Model
                 CylaTro.Exception.ExceptionDialog dialog
                     = new CylaTro.Exception.ExceptionDialog(ex);
                 dialog.ShowDialog();
+                // 保存できなかったことを呼び出し元に伝える
+                throw;
             }
+        }
+
+        /// <summary>
+        /// 区切り文字と改行を、ScheduleGetterが戻せる形に置き換える
+        /// </summary>
+        private static string Escape(string value)
+        {
+            if (value == null) return value;
+            return value.Replace("%", "%25").Replace(";", "%3B").Replace("\r", "%0D").Replace("\n", "%0A");
         }
 
         private void ReadAll()

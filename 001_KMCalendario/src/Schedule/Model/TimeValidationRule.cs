@@ -1,6 +1,6 @@
 /*
- * Validates a typed time: the input is trimmed, empty text fails, and text with no colon pattern
- * fails.
+ * Validates a typed time: the input is trimmed, empty text fails, and text that is not a time of
+ * the form hh:mm or h:m fails.
  */
 using System;
 using System.Globalization;
@@ -21,13 +21,13 @@ namespace KM_Calendario.Schedule.Model
             }
 
             // Ⅱ.判定式
-            System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex("[0-9]{0,2}:[0-9]{0,2}");
-            // The pattern is unanchored and its digits are optional, so any text containing a
-            // colon passes, such as "ab:".
+            System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex("^([01]?[0-9]|2[0-3]):[0-5]?[0-9]$");
+            // The pattern must match the whole text: hours 0 to 23 and minutes 0 to 59, each with
+            // one or two digits.
             System.Text.RegularExpressions.Match match = regex.Match(input);
 
-            // A failed match returns Match.Empty, so reaching this branch means no colon was
-            // found.
+            // A failed match returns Match.Empty, so reaching this branch means the text is not a
+            // time.
             if (match == System.Text.RegularExpressions.Match.Empty)
             {
                 return new ValidationResult(false, "時刻は、hh:mm 又は h:m などで入力");

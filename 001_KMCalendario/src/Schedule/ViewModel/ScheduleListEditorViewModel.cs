@@ -412,6 +412,11 @@ namespace KM_Calendario.Schedule.ViewModel
         /// </summary>
         private void DeleteRowCommandExecute()
         {
+            // 行が選ばれていなければ何もしない
+            if (this.currentRow < 0 || this.currentRow >= this.scheduleList.Count)
+            {
+                return;
+            }
             // CurrentRow is zero-based, so the prompt shows it plus one: a CurrentRow of 2 asks
             // about row 3.
             int row = this.currentRow + 1;
@@ -423,7 +428,7 @@ namespace KM_Calendario.Schedule.ViewModel
                     MessageBoxImage.Question);
             if (result == MessageBoxResult.Yes)
             {
-                // RemoveAt needs CurrentRow to be between 0 and Count-1. The row leaves only the
+                // The check above keeps CurrentRow between 0 and Count-1. The row leaves only the
                 // collection and stays in storage until Save.
                 this.scheduleList.RemoveAt(this.currentRow);
                 this.isUpdate = true;
