@@ -150,13 +150,7 @@ namespace CylaTro.Xml
                 if (apend)
                 {
                     int index = xPath.LastIndexOf('/');
-                    this.GetXPathNavigator(xPath.Substring(0, index)).AppendChildElement(string.Empty, xPath.Substring(index + 1), string.Empty, null);
-                    navigator = this.GetXPathNavigator(xPath);
-
-                    for (int i = 0; i < attributes.Length; i++)
-                    {
-                        navigator.CreateAttribute(string.Empty, attributes[i], string.Empty,values[i]);
-                    }
+                    this.AddChild(xPath.Substring(0, index), xPath.Substring(index + 1), attributes, values);
                 }
             }
         }
