@@ -48,7 +48,7 @@ namespace KM_Calendario.Schedule.Model
             catch (Exception e)
             {
                 CylaTro.Exception.ExceptionInformation ex
-                    = new CylaTro.Exception.ExceptionInformation(5,"ScheduleFileCreater_001",e.Message);
+                    = new CylaTro.Exception.ExceptionInformation(ExceptionInformation.WORNING, "ScheduleFileCreater_001", e.Message);
                 throw ex;
             }
         }
@@ -62,7 +62,7 @@ namespace KM_Calendario.Schedule.Model
             catch (Exception e)
             {
                 CylaTro.Exception.ExceptionInformation ex
-                    = new CylaTro.Exception.ExceptionInformation(5, "ScheduleFileCreater_002", e.Message);
+                    = new CylaTro.Exception.ExceptionInformation(ExceptionInformation.WORNING, "ScheduleFileCreater_002", e.Message);
                 throw ex;
             }
         }
@@ -78,7 +78,7 @@ namespace KM_Calendario.Schedule.Model
             catch (Exception e)
             {
                 CylaTro.Exception.ExceptionInformation ex
-                    = new CylaTro.Exception.ExceptionInformation(5, "ScheduleFileCreater_003", e.Message);
+                    = new CylaTro.Exception.ExceptionInformation(ExceptionInformation.WORNING, "ScheduleFileCreater_003", e.Message);
                 throw ex;
             }
         }

@@ -55,7 +55,7 @@ namespace KM_Calendario.Schedule.Model
                         {
                             // 読めない行を知らせて、残りの予定を読み続ける
                             CylaTro.Exception.ExceptionInformation ex
-                                = new CylaTro.Exception.ExceptionInformation(5, "ScheduleGetter_002", e.Message);
+                                = new CylaTro.Exception.ExceptionInformation(ExceptionInformation.WORNING, "ScheduleGetter_002", e.Message);
                             new CylaTro.Exception.ExceptionDialog(ex).ShowDialog();
                         }
                         readValue = streamReader.ReadLine();
@@ -65,7 +65,7 @@ namespace KM_Calendario.Schedule.Model
             catch (Exception e)
             {
                 CylaTro.Exception.ExceptionInformation ex
-                    = new CylaTro.Exception.ExceptionInformation(5, "ScheduleGetter_001", e.Message);
+                    = new CylaTro.Exception.ExceptionInformation(ExceptionInformation.WORNING, "ScheduleGetter_001", e.Message);
                 CylaTro.Exception.ExceptionDialog dialog 
                     = new CylaTro.Exception.ExceptionDialog(ex);
                 dialog.ShowDialog();

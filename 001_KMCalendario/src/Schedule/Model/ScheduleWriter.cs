@@ -54,7 +54,7 @@ namespace KM_Calendario.Schedule.Model
             catch (Exception e)
             {
                 CylaTro.Exception.ExceptionInformation ex
-                    = new CylaTro.Exception.ExceptionInformation(5, "ScheduleWriter_001", e.Message);
+                    = new CylaTro.Exception.ExceptionInformation(ExceptionInformation.WORNING, "ScheduleWriter_001", e.Message);
                 CylaTro.Exception.ExceptionDialog dialog
                     = new CylaTro.Exception.ExceptionDialog(ex);
                 dialog.ShowDialog();
@@ -89,7 +89,7 @@ namespace KM_Calendario.Schedule.Model
             catch (Exception e)
             {
                 CylaTro.Exception.ExceptionInformation ex
-                    = new CylaTro.Exception.ExceptionInformation(5, "ScheduleWriter_002", e.Message);
+                    = new CylaTro.Exception.ExceptionInformation(ExceptionInformation.WORNING, "ScheduleWriter_002", e.Message);
                 CylaTro.Exception.ExceptionDialog dialog
                     = new CylaTro.Exception.ExceptionDialog(ex);
                 dialog.ShowDialog();

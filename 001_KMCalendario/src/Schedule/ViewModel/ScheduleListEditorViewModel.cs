@@ -213,7 +213,7 @@ namespace KM_Calendario.Schedule.ViewModel
             {
                 // A failure while saving is shown in a modal ExceptionDialog with this class's
                 // identifier and the exception message, and it is not passed on to the caller.
-                ExceptionInformation information = new ExceptionInformation(5, "ScheduleListEditorViewModel_001", ex.Message);
+                ExceptionInformation information = new ExceptionInformation(ExceptionInformation.WORNING, "ScheduleListEditorViewModel_001", ex.Message);
                 ExceptionDialog dialog = new ExceptionDialog(information);
                 dialog.ShowDialog();
             }
