@@ -223,8 +223,7 @@ namespace KM_Calendario.Model
             // なかったらnullを返す
             try
             {
-                string holidayName = (string)holidaySortedDictionary[dateTime];
-                return holidayName;
+                return holidaySortedDictionary[dateTime];
             }
             catch (Exception e)
             {

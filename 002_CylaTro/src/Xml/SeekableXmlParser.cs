@@ -157,7 +157,6 @@ namespace CylaTro.Xml
             else
             {
                 string message = CreateErrorMessage("xPathで指定された要素の属性をintで取得するが失敗", xPath, attribute);
-                new ExceptionInformation(ExceptionInformation.ERROR, "SeekableXmlParser_007", message);
                 WriteErrorLog("SeekableXmlParser_008", message,null);
                 return false;
             }
