@@ -37,14 +37,14 @@ namespace KM_Calendario {
                 this.StackPanel.Background = stackPanelBackBrush;
 
                 //form initialization
-                InitializetCalendar(this, new System.EventArgs());
+                InitializeCalendar(this, new System.EventArgs());
                 SetTimer();
             } catch (Exception ex) {
                 System.Windows.MessageBox.Show(ex.Message);
             }
         }
 
-        private void InitializetCalendar(object sender, EventArgs e) {
+        private void InitializeCalendar(object sender, EventArgs e) {
             //the timer's tick rebuilds the months that are shown.
             DateTime month = (sender == this.timer) ? ((MonthViewModel)this.ThisMonthView.DataContext).YearMonth : DateTime.Today;
             MonthViewModel thisMonthViewModel = new MonthViewModel();
@@ -62,7 +62,7 @@ namespace KM_Calendario {
             }
             this.timer = new System.Windows.Threading.DispatcherTimer(System.Windows.Threading.DispatcherPriority.Normal);
             this.timer.Interval = new TimeSpan(0, 1, 0);
-            this.timer.Tick += new EventHandler(this.InitializetCalendar);
+            this.timer.Tick += new EventHandler(this.InitializeCalendar);
             this.timer.Start();
         }
 
@@ -206,7 +206,7 @@ namespace KM_Calendario {
             color Menu click event
          */
 
-        private void ColorPickerCommand(object sender, RoutedEventArgs e) {
+        private void Background_Click(object sender, RoutedEventArgs e) {
             ColorPickDialog dialog = new ColorPickDialog();
             dialog.Owner = this;
             dialog.ShowDialog();

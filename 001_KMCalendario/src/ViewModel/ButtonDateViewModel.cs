@@ -168,7 +168,7 @@ namespace KM_Calendario.ViewModel
                 {
                     this.scheduleEditorCommand = new RelayCommand(
                         () => this.ScheduleEditorCommandExecute(),      // 実行したい処理
-                        () => this.CanSscheduleEditorCommandExecute()   // コマンドの可否判定
+                        () => this.CanScheduleEditorCommandExecute()    // コマンドの可否判定
                     );
                 }
                 return scheduleEditorCommand;
@@ -208,7 +208,7 @@ namespace KM_Calendario.ViewModel
         /// スケジュール編集可否判定
         /// </summary>
         /// <returns>true:処理可 , false:処理不可</returns>
-        private Boolean CanSscheduleEditorCommandExecute()
+        private Boolean CanScheduleEditorCommandExecute()
         {
             return ( true );
         }

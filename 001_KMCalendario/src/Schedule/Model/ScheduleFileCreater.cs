@@ -31,13 +31,13 @@ namespace KM_Calendario.Schedule.Model
                 StringBuilder fileFolderPath = new StringBuilder(path);
                 fileFolderPath.Append("\\VirtualStore");
 
-                string version = System.Windows.Forms.Application.ExecutablePath;
+                string executablePath = System.Windows.Forms.Application.ExecutablePath;
 
-                string[] v = version.Split(new char[] { '\\' });
-                version = v[1];
+                string[] pathParts = executablePath.Split(new char[] { '\\' });
+                string programFolder = pathParts[1];
 
                 fileFolderPath.Append("\\");
-                fileFolderPath.Append(version);
+                fileFolderPath.Append(programFolder);
                 fileFolderPath.Append("\\");
                 fileFolderPath.Append("RalviVan");
                 fileFolderPath.Append("\\");

@@ -42,7 +42,7 @@ namespace KM_Calendario.Schedule.ViewModel
         private ICommand saveCommand;
 
         //取消
-        private ICommand candelCommand;
+        private ICommand cancelCommand;
 
         //閉じる
         private ICommand closeCommand;
@@ -237,21 +237,21 @@ namespace KM_Calendario.Schedule.ViewModel
         {
             get
             {
-                if (this.candelCommand == null)
+                if (this.cancelCommand == null)
                 {
-                    this.candelCommand = new RelayCommand(
-                        () => this.CandelCommandExecute(),  // 実行したい処理
-                        () => this.CanCandelCommandExecute()    // コマンドの可否判定
+                    this.cancelCommand = new RelayCommand(
+                        () => this.CancelCommandExecute(),  // 実行したい処理
+                        () => this.CanCancelCommandExecute()    // コマンドの可否判定
                     );
                 }
-                return candelCommand;
+                return cancelCommand;
             }
         }
 
         /// <summary>
         /// 取消ボタン押下処理を行います。
         /// </summary>
-        private void CandelCommandExecute()
+        private void CancelCommandExecute()
         {
             //スケジュールを初期化する
             this.Initialize();
@@ -264,7 +264,7 @@ namespace KM_Calendario.Schedule.ViewModel
         /// 取消ボタン押下判定
         /// </summary>
         /// <returns>true 押下可能 , false 押下不可能 </returns>
-        private Boolean CanCandelCommandExecute()
+        private Boolean CanCancelCommandExecute()
         {
             return ( true );
         }
@@ -309,7 +309,7 @@ namespace KM_Calendario.Schedule.ViewModel
                 }
                 else
                 {
-                    this.CandelCommandExecute();
+                    this.CancelCommandExecute();
                 }
             }
             else
@@ -333,7 +333,7 @@ namespace KM_Calendario.Schedule.ViewModel
                         }
                         else
                         {
-                            this.CandelCommandExecute();
+                            this.CancelCommandExecute();
                         }
                         // Stops at the first changed row, so the user is asked at most once
                         // however many rows changed.
@@ -348,7 +348,7 @@ namespace KM_Calendario.Schedule.ViewModel
         /// <summary>
         /// 閉じるボタン押下判定を行います。
         /// </summary>
-        /// <reterns>true:処理可  , false 処理不可 </reterns>
+        /// <returns>true:処理可  , false 処理不可 </returns>
         private Boolean CanCloseCommandExecute()
         {
             return ( true );
