@@ -10,7 +10,6 @@ using KM_Calendario.ViewModel;
 using KM_Calendario.Model;
 using KM_Calendario.View;
 
-using GalaSoft.MvvmLight;
 namespace KM_Calendario {
     /// <summary>
     /// MainWindow.xaml の相互作用ロジック
@@ -248,26 +247,5 @@ namespace KM_Calendario {
 
             this.Initialize();
         }
-    }
-}
-
-namespace KM_Calendario
-{
-    class MainWindowViewModel : ViewModelBase
-    {
-        public string StackPanelBackground
-        {
-            get
-            {
-                return stackPanelBackground;
-            }
-
-            set
-            {
-                stackPanelBackground = value;
-                RaisePropertyChanged("StackPanelBackground");
-            }
-        }
-        private string stackPanelBackground = "Black";
     }
 }
