@@ -1,8 +1,8 @@
 /*
  * View model for a month page. Setting YearMonth has DateViewCreater build the day controls for
  * that month and raises DateViewList and LabelContent so that the container reloads them.
- * LabelContent shows the month as a four-digit year, a slash and a two-digit month. ForeColor is read-only and comes from
- * the FOREGROUND_OTHER setting.
+ * LabelContent shows the month as a four-digit year, a slash and a two-digit month. ForeColor is
+ * read-only and comes from the FOREGROUND_OTHER setting.
  */
 using System;
 using System.Collections.Generic;

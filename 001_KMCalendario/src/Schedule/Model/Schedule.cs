@@ -48,7 +48,7 @@ namespace KM_Calendario.Schedule.Model
                 {
                     return "";
                 }
-                return date. ToString("HH:mm");
+                return date.ToString("HH:mm");
             }
             set
             {

@@ -20,7 +20,7 @@ namespace KM_Calendario.Schedule.Model
                 return new ValidationResult(false, "時刻の入力エラー");
             }
 
-            // Ⅱ.判定式
+            // 判定式
             System.Text.RegularExpressions.Regex regex = new System.Text.RegularExpressions.Regex("^([01]?[0-9]|2[0-3]):[0-5]?[0-9]$");
             // The pattern must match the whole text: hours 0 to 23 and minutes 0 to 59, each with
             // one or two digits.
