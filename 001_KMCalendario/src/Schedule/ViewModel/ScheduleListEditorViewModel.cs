@@ -131,8 +131,7 @@ namespace KM_Calendario.Schedule.ViewModel
             // rows for date. Every open and every cancel reads the whole store again.
             getter.ReadAll();
             List<Model.Schedule> scheduleList = getter.GetScheduleList(date);
-            
-            this.scheduleList = new ObservableCollection<Model.Schedule>();
+
             // The filtered rows go in through the property setter, so PropertyChanged fires and
             // the grid shows them.
             this.ScheduleList = new ObservableCollection<Model.Schedule>(scheduleList);
